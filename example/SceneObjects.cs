@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Does Unity's part of loading a scene: its objects are made inactive, their scripts added and
 /// their Inspector values set, and Load then activates those that the scene holds active, so each
-/// script wakes with its fields in place. EngineHost.Frame then starts them and runs the frames.
+/// script wakes with its fields in place and the whole scene is active before the first Awake. EngineHost.Frame then starts them and runs the frames.
 /// </summary>
 public class SceneObjects
 {
@@ -37,6 +37,6 @@ public class SceneObjects
 
     public void Load()
     {
-        activeInScene.ForEach(go => go.SetActive(true));
+        EngineHost.Load(activeInScene);
     }
 }

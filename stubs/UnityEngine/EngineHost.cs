@@ -91,6 +91,14 @@ namespace UnityEngine
             Input.pressed.Clear();
         }
 
+        /// <summary>Activates a scene's objects together, then wakes their scripts, as a scene load does.</summary>
+        public static void Load(IEnumerable<GameObject> objects)
+        {
+            var scene = objects.ToList();
+            scene.ForEach(go => go.active = true);
+            scene.SelectMany(go => go.components).OfType<Behaviour>().ToList().ForEach(b => b.Refresh());
+        }
+
         /// <summary>Frames of 0.02 s for the given unscaled time.</summary>
         public static void Run(float seconds)
         {

@@ -59,7 +59,12 @@ namespace UnityEngine
         /// <summary>Active objects only, else null.</summary>
         public static T FindObjectOfType<T>() where T : Object
         {
-            return GameObject.all.Where(go => go.activeSelf).SelectMany(go => go.components).OfType<T>().FirstOrDefault();
+            return FindObjectsOfType<T>().FirstOrDefault();
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return GameObject.all.Where(go => go.activeSelf).SelectMany(go => go.components).OfType<T>().ToArray();
         }
     }
 
@@ -67,7 +72,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> all = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
-        bool active = true;
+        internal bool active = true;
 
         public string tag = "Untagged";
         public Transform transform { get; }
