@@ -44,8 +44,8 @@ public class CheckInScript : MonoBehaviour
 
     void ActivatePoliceMan(int index)
     {
-        // A seat is shown only when its 1-based index is below the array length.
-        if (index < policemen.Length)
+        // Seats are 1-based, so a seat is shown for an index from 1 to the array length.
+        if (index <= policemen.Length)
         {
             policemen[index-1].SetActive(true);
         }
@@ -53,7 +53,7 @@ public class CheckInScript : MonoBehaviour
 
     void DeactivatePoliceMan(int index)
     {
-        if (index < policemen.Length)
+        if (index <= policemen.Length)
         {
             policemen[index-1].SetActive(false);
         }

@@ -13,9 +13,9 @@ public class RotateWheel : MonoBehaviour {
 
 	void Update(){
 
-		// The angle is speed times frame time, negated. For example, 500 at 0.02 s gives -10
-		// degrees.
-		this.gameObject.transform.localEulerAngles = new Vector3 (-1*speed*Time.deltaTime, 0, 0);
+		// The angle advances by speed times frame time, negated. For example, 500 at 0.02 s turns
+		// the wheel -10 degrees each frame.
+		this.gameObject.transform.Rotate (new Vector3 (-1*speed*Time.deltaTime, 0, 0));
 
 	}
 

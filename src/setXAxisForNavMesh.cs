@@ -25,7 +25,7 @@ public class setXAxisForNavMesh : MonoBehaviour {
 
 			Debug.Log ("settle x direction ");
 
-			other.gameObject.transform.eulerAngles = new Vector3 (x_Axis_Val, this.gameObject.transform.rotation.y, this.gameObject.transform.rotation.z);
+			other.gameObject.transform.eulerAngles = new Vector3 (x_Axis_Val, this.gameObject.transform.eulerAngles.y, this.gameObject.transform.eulerAngles.z);
 
 
 
