@@ -148,8 +148,6 @@ namespace UnityEngine
             set { isEnabled = value; Refresh(); }
         }
 
-        public bool isActiveAndEnabled => live;
-
         /// <summary>Awake once on the first activation, then OnEnable or OnDisable as the state turns.</summary>
         internal void Refresh()
         {
