@@ -113,6 +113,7 @@ public class gamePlay : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             Debug.Log("Escape button pressed and game is quit ");
+            Time.timeScale = 1f;
             // The load is started before the ad is requested.
             SceneManager.LoadSceneAsync("TruckSelection");
             AdsSDKManager adsSDK = FindObjectOfType<AdsSDKManager>();

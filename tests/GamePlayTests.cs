@@ -104,9 +104,11 @@ public class GamePlayTests : EngineTest
         Assert.Equal("MainMenu", SceneAskedFor);
         scene.gamePlay.Next();
         Assert.Equal("LevelSelection", SceneAskedFor);
+        scene.gamePlay.puaseButtonClicked();
         EngineHost.Press(KeyCode.Escape);
         EngineHost.Frame();
         Assert.Equal("TruckSelection", SceneAskedFor);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
