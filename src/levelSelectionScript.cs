@@ -18,6 +18,7 @@ public class levelSelectionScript : MonoBehaviour
     public GameObject Loading;
 
     int totalUnlockedLevel;
+    int lockedLevel;
     public GameObject unlockAll;
     public GameObject alertDialouge;
     void OnEnable()
@@ -179,8 +180,8 @@ public class levelSelectionScript : MonoBehaviour
     {
         SoundManager.PlaySound(SoundManager.NameOfSounds.Button);
         alertDialouge.SetActive(true);
-        // Stores the locked level so that a successful rewarded video plays it.
-        PlayerPrefs.SetInt("forestLevelNumber", currentlevel);
+        // Keeps the locked level so that a successful rewarded video plays it.
+        lockedLevel = currentlevel;
     }
 
     public void LaterBTN()
@@ -205,6 +206,7 @@ public class levelSelectionScript : MonoBehaviour
         {
             // A successful video opens the locked level for this session only; nothing is saved to
             // unlock it.
+            PlayerPrefs.SetInt("forestLevelNumber", lockedLevel);
             GameConstant.isRewardedLevel = true;
             SceneManager.LoadSceneAsync("TruckSelection");
         }

@@ -165,12 +165,14 @@ public class MenuTests : EngineTest
         var levels = LevelSelection();
         levels.lockButton(3);
         Assert.True(levels.alertDialouge.activeSelf);
-        Assert.Equal(3, PlayerPrefs.GetInt("forestLevelNumber"));
         levels.LaterBTN();
         Assert.False(levels.alertDialouge.activeSelf);
         Assert.Null(SceneAskedFor);
+        Assert.Equal(1, PlayerPrefs.GetInt("forestLevelNumber", 1));
 
+        levels.lockButton(3);
         levels.WatchVideoClick();
+        Assert.Equal(3, PlayerPrefs.GetInt("forestLevelNumber"));
         Assert.True(GameConstant.isRewardedLevel);
         Assert.Equal("TruckSelection", SceneAskedFor);
     }
