@@ -532,7 +532,7 @@ public class StopHandlerScript : MonoBehaviour {
 
 	IEnumerator showAd(float delay){
 
-		yield return new WaitForSeconds (0);
+		yield return new WaitForSeconds (delay);
 
 		AdsSDKManager ad = FindObjectOfType<AdsSDKManager> ();
 

@@ -215,6 +215,7 @@ public class GamePlayTests : EngineTest
         Assert.Equal(2, PlayerPrefs.GetInt("forestLevelNumber"));
         Assert.Equal(2, PlayerPrefs.GetInt("ForestLevelUnlocked"));
         Assert.True(scene.rateDialogue.activeSelf);
+        EngineHost.Run(2f);
         Assert.EndsWith("Ad shown\n", Log.Replace("\r", ""));
     }
 
