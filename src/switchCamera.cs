@@ -24,6 +24,8 @@ public class switchCamera : MonoBehaviour {
 
 		if (other.gameObject.tag.Equals("Bus")) {
 
+			StopAllCoroutines ();
+
 			otherSideCollider.SetActive (false);
 
 			changeCameraButton.SetActive (true);

@@ -24,7 +24,7 @@ namespace UnityEngine
             public float due, rate;
         }
 
-        static readonly List<Routine> routines = new List<Routine>();
+        internal static readonly List<Routine> routines = new List<Routine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 

@@ -185,6 +185,11 @@ namespace UnityEngine
             EngineHost.Resume(new EngineHost.Routine { owner = this, steps = routine });
         }
 
+        public void StopAllCoroutines()
+        {
+            EngineHost.routines.RemoveAll(r => r.owner == this);
+        }
+
         public void Invoke(string methodName, float time)
         {
             InvokeRepeating(methodName, time, -1);
