@@ -247,9 +247,7 @@ public class gamePlay : MonoBehaviour
         int centi = (int)(elapsed * 100.0f);
         int minutes = centi / (60 * 100);
         int seconds = (centi % (60 * 100)) / 100;
-        string text = string.Format("{0:00}:{1:00}", minutes, seconds);
-
-        return text;
+        return string.Format("{0:00}:{1:00}", minutes, seconds);
     }
 
     public void okButtonClicked()
