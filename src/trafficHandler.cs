@@ -19,7 +19,7 @@ public class trafficHandler : MonoBehaviour {
 
 	private float distance;
 
-	private bool flag;
+	private bool isPaused;
 
 
 
@@ -46,19 +46,19 @@ public class trafficHandler : MonoBehaviour {
 
 
 
-		// Within 20 units of the player's truck the spline mover is paused every frame. The flag
+		// Within 20 units of the player's truck the spline mover is paused every frame. isPaused
 		// makes Resume run once, right after leaving that range.
 		if (distance < 20.0f) {
 
 			sm.Pause (0.0f);
 
-			flag = true;
+			isPaused = true;
 
 
 
-		} else if (flag) {
+		} else if (isPaused) {
 
-			flag = false;
+			isPaused = false;
 
 			sm.Resume();
 
