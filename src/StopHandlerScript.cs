@@ -290,19 +290,19 @@ public class StopHandlerScript : MonoBehaviour {
 
 
 
-			GameObject temp = Instantiate (PoliceManPrefab, SpawnPosition.position, Quaternion.identity) as GameObject;
+			GameObject policeMan = Instantiate (PoliceManPrefab, SpawnPosition.position, Quaternion.identity) as GameObject;
 
 
 
-			temp.GetComponent<MoveTowardsTarget> ().enabled = true;
+			policeMan.GetComponent<MoveTowardsTarget> ().enabled = true;
 
-			temp.GetComponent<MoveTowardsTarget> ().target = newTarget;
+			policeMan.GetComponent<MoveTowardsTarget> ().target = newTarget;
 
-			temp.GetComponent<MoveTowardsTarget> ().speed = 1;
+			policeMan.GetComponent<MoveTowardsTarget> ().speed = 1;
 
 			CheckInScript.DisablePoliceMan (i + 1);
 
-            temp.GetComponent<Animation>().Play("walk");
+            policeMan.GetComponent<Animation>().Play("walk");
 
 			yield return new WaitForSeconds (i*0.3f); 
 
